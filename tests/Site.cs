@@ -1,0 +1,37 @@
+using System.Diagnostics;
+using System.Net;
+using Xunit;
+
+// Menjalankan situs lewat start.sh dengan database baru dari skrip, sekali untuk semua tes
+public class Site : IDisposable
+{
+    static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+    readonly Process server;
+
+    public Site()
+    {
+        File.Delete(Path.Combine(Root, "src/App_Data/cooking.db"));
+        server = Process.Start(new ProcessStartInfo("bash", "-c \"./start.sh > /tmp/ngoseng-site.log 2>&1\"") { WorkingDirectory = Root });
+        using var http = new HttpClient();
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                if (http.GetAsync("http://127.0.0.1:8080/").Result.IsSuccessStatusCode) break;
+            }
+            catch (Exception) when (i < 300) { }
+            if (i >= 300) throw new Exception("Situs tidak berjalan, lihat /tmp/ngoseng-site.log");
+            Thread.Sleep(1000);
+        }
+    }
+
+    public void Dispose() => server.Kill(true);
+
+    public static HttpClient Client() => new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false })
+    {
+        BaseAddress = new Uri("http://127.0.0.1:8080")
+    };
+}
+
+[CollectionDefinition("site")]
+public class SiteCollection : ICollectionFixture<Site> { }
