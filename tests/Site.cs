@@ -31,6 +31,17 @@ public class Site : IDisposable
     {
         BaseAddress = new Uri("http://127.0.0.1:8080")
     };
+
+    // Mengirim formulir: pasangan nama, nilai
+    public static Task<HttpResponseMessage> Post(HttpClient http, string url, params string[] fields) =>
+        http.PostAsync(url, new FormUrlEncodedContent(fields.Chunk(2).ToDictionary(f => f[0], f => f[1])));
+
+    public static async Task<HttpClient> Login(string email, string password)
+    {
+        var http = Client();
+        await Post(http, "/Account/Login", "email", email, "password", password);
+        return http;
+    }
 }
 
 [CollectionDefinition("site")]

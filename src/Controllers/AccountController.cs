@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 using ngoseng.Models;
 
 namespace ngoseng.Controllers
@@ -35,6 +36,7 @@ namespace ngoseng.Controllers
                 Session["UserId"] = user.id_pengguna;
                 Session["Email"] = user.email;
                 Session["UserRole"] = user.peran;
+                FormsAuthentication.SetAuthCookie(user.email, false);
 
                 // Redirect ke dashboard sesuai dengan peran user
                 if (user.peran == "admin")
@@ -60,6 +62,7 @@ namespace ngoseng.Controllers
         public ActionResult Logout()
         {
             Session.Clear(); // Membersihkan session
+            FormsAuthentication.SignOut();
             return RedirectToAction("Login"); // Redirect ke halaman login
         }
 

@@ -6,11 +6,11 @@ namespace ngoseng.Models
     {
         [Key]
         public int id_pengguna { get; set; }
-        [Required]
+        [Required(ErrorMessage = "Nama harus diisi.")]
         public string nama { get; set; }
-        [Required]
+        [Required(ErrorMessage = "Email harus diisi.")]
         public string email { get; set; }
-        [Required]
+        [Required(ErrorMessage = "Password harus diisi.")]
         public string password { get; set; }
         public string peran { get; set; }
     }
