@@ -12,15 +12,9 @@ public class Site : IDisposable
     {
         File.Delete(Path.Combine(Root, "src/App_Data/cooking.db"));
         server = Process.Start(new ProcessStartInfo("bash", "-c \"./start.sh > /tmp/ngoseng-site.log 2>&1\"") { WorkingDirectory = Root });
-        using var http = new HttpClient();
-        for (int i = 0; ; i++)
+        for (int i = 0; !Client().GetAsync("/").ContinueWith(t => t.IsCompletedSuccessfully && t.Result.StatusCode != HttpStatusCode.BadGateway).Result; i++)
         {
-            try
-            {
-                if (http.GetAsync("http://127.0.0.1:8080/").Result.IsSuccessStatusCode) break;
-            }
-            catch (Exception) when (i < 300) { }
-            if (i >= 300) throw new Exception("Situs tidak berjalan, lihat /tmp/ngoseng-site.log");
+            if (i == 300) throw new Exception("Situs tidak berjalan, lihat /tmp/ngoseng-site.log");
             Thread.Sleep(1000);
         }
     }
@@ -35,6 +29,10 @@ public class Site : IDisposable
     // Mengirim formulir: pasangan nama, nilai
     public static Task<HttpResponseMessage> Post(HttpClient http, string url, params string[] fields) =>
         http.PostAsync(url, new FormUrlEncodedContent(fields.Chunk(2).ToDictionary(f => f[0], f => f[1])));
+
+    public static async Task<string?> Location(Task<HttpResponseMessage> response) => (await response).Headers.Location?.OriginalString;
+
+    public static async Task<string> Text(Task<HttpResponseMessage> response) => await (await response).Content.ReadAsStringAsync();
 
     public static async Task<HttpClient> Login(string email, string password)
     {
