@@ -27,7 +27,7 @@ namespace ngoseng.Controllers
             }
 
             r.rata_rata_rating = r.rata_rata_rating ?? 0; // Jika belum ada rating, set ke 0
-            ViewBag.TotalRatings = 100;
+            ViewBag.TotalRatings = db.rating_resep.Count(x => x.id_resep == id);
 
             return View(r); // Kirim data resep ke view
         }
@@ -42,10 +42,10 @@ namespace ngoseng.Controllers
                 int idPengguna = Convert.ToInt32(Session["UserId"]);
 
                 var avgAndCount = db.Database
-                    .SqlQuery<RatingResult>("EXEC sp_UpsertRating @id_pengguna, @id_resep, @nilai_rating",
-                        new SqlParameter("@id_pengguna", idPengguna),
-                        new SqlParameter("@id_resep", idResep),
-                        new SqlParameter("@nilai_rating", rating)
+                    .SqlQuery<RatingResult>("INSERT OR REPLACE INTO rating_resep (id_pengguna, id_resep, nilai_rating) VALUES ({0}, {1}, {2}); " +
+                        "UPDATE resep SET rata_rata_rating = (SELECT AVG(nilai_rating) FROM rating_resep WHERE id_resep = {1}) WHERE id_resep = {1}; " +
+                        "SELECT rata_rata_rating AS AverageRating, (SELECT COUNT(*) FROM rating_resep WHERE id_resep = {1}) AS TotalRatings FROM resep WHERE id_resep = {1}",
+                        idPengguna, idResep, rating
                     ).FirstOrDefault();
 
                 return Json(new
