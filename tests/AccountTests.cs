@@ -3,9 +3,6 @@ using Xunit;
 [Collection("site")]
 public class AccountTests
 {
-    static Task<HttpResponseMessage> Login(HttpClient http, string email, string password) =>
-        Site.Post(http, "/Account/Login", "email", email, "password", password);
-
     static Task<HttpResponseMessage> Register(HttpClient http, string nama, string email) =>
         Site.Post(http, "/Account/Register", "nama", nama, "email", email, "password", "dewi123");
 
@@ -13,10 +10,10 @@ public class AccountTests
     public async Task LoginSendsEachRoleToItsDashboardOrGivesItsMessage()
     {
         var http = Site.Client();
-        Assert.Equal("/Home/AdminDashboard", await Site.Location(Login(http, "admin@ngoseng.id", "admin123")));
-        Assert.Equal("/Home/PenggunaDashboard", await Site.Location(Login(http, "budi@ngoseng.id", "budi123")));
-        Assert.Contains("Email dan password harus diisi.", await Site.Text(Login(http, "budi@ngoseng.id", "")));
-        Assert.Contains("Email atau password salah.", await Site.Text(Login(http, "budi@ngoseng.id", "salah")));
+        Assert.Equal("/Home/AdminDashboard", await Site.Location(Site.Login(http, "admin@ngoseng.id", "admin123")));
+        Assert.Equal("/Home/PenggunaDashboard", await Site.Location(Site.Login(http, "budi@ngoseng.id", "budi123")));
+        Assert.Contains("Email dan password harus diisi.", await Site.Text(Site.Login(http, "budi@ngoseng.id", "")));
+        Assert.Contains("Email atau password salah.", await Site.Text(Site.Login(http, "budi@ngoseng.id", "salah")));
         Assert.Contains("action=\"/Account/Login\"", await http.GetStringAsync("/Home/Login"));
     }
 
@@ -34,7 +31,7 @@ public class AccountTests
         var http = Site.Client();
         Assert.Equal("/Account/Login", await Site.Location(Register(http, "Dewi", "dewi@ngoseng.id")));
         Assert.Contains("dewi@ngoseng.id", await http.GetStringAsync("/Account/Register"));
-        Assert.Equal("/Home/PenggunaDashboard", await Site.Location(Login(http, "dewi@ngoseng.id", "dewi123")));
+        Assert.Equal("/Home/PenggunaDashboard", await Site.Location(Site.Login(http, "dewi@ngoseng.id", "dewi123")));
         Assert.Contains("Username atau Email sudah digunakan!", await Site.Text(Register(http, "Lain", "budi@ngoseng.id")));
         Assert.Contains("Nama harus diisi.", await Site.Text(Register(http, "", "eko@ngoseng.id")));
     }

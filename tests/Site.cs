@@ -34,10 +34,13 @@ public class Site : IDisposable
 
     public static async Task<string> Text(Task<HttpResponseMessage> response) => await (await response).Content.ReadAsStringAsync();
 
+    public static Task<HttpResponseMessage> Login(HttpClient http, string email, string password) =>
+        Post(http, "/Account/Login", "email", email, "password", password);
+
     public static async Task<HttpClient> Login(string email, string password)
     {
         var http = Client();
-        await Post(http, "/Account/Login", "email", email, "password", password);
+        await Login(http, email, password);
         return http;
     }
 }
