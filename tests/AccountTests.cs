@@ -30,7 +30,7 @@ public class AccountTests
     {
         var http = Site.Client();
         Assert.Equal("/Account/Login", await Site.Location(Register(http, "Dewi", "dewi@ngoseng.id")));
-        Assert.Contains("dewi@ngoseng.id", await http.GetStringAsync("/Account/Register"));
+        Assert.DoesNotContain("dewi@ngoseng.id", await http.GetStringAsync("/Account/Register"));
         Assert.Equal("/Home/PenggunaDashboard", await Site.Location(Site.Login(http, "dewi@ngoseng.id", "dewi123")));
         Assert.Contains("Username atau Email sudah digunakan!", await Site.Text(Register(http, "Lain", "budi@ngoseng.id")));
         Assert.Contains("Nama harus diisi.", await Site.Text(Register(http, "", "eko@ngoseng.id")));

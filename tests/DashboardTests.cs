@@ -44,5 +44,7 @@ public class DashboardTests
         await Site.Post(http, "/Admin/UpdateResepStatus/2", "status", "Published");
         Assert.Contains("Rata-rata rating: 4.5", await http.GetStringAsync("/Admin/DetailResep/2"));
         Assert.Equal(404, (int)(await http.GetAsync("/Admin/DetailResep/999")).StatusCode);
+        foreach (var url in new[] { "/Admin/ValidasiResep/5", "/Admin/UpdateResepStatus/5" })
+            Assert.Equal("/Account/Login", await Site.Location(Site.Post(Site.Client(), url, "status", "published")));
     }
 }

@@ -70,7 +70,7 @@ namespace ngoseng.Controllers
         // GET: Register
         public ActionResult Register()
         {
-            var users = db.penggunas.ToList(); // Mengambil semua data pengguna
+            var users = Session["UserRole"]?.ToString() == "admin" ? db.penggunas.ToList() : null; // Mengambil semua data pengguna, hanya untuk admin
             return View(users); // Mengirimkan data ke view
         }
 

@@ -23,6 +23,11 @@ namespace ngoseng.Controllers
         [HttpPost]
         public ActionResult ValidasiResep(int id, string status)
         {
+            if (!IsAdminLoggedIn())
+            {
+                return RedirectToAction("Login", "Account");
+            }
+
             var resep = db.reseps.Find(id);
             if (resep == null)
             {
@@ -70,6 +75,11 @@ namespace ngoseng.Controllers
         [HttpPost]
         public ActionResult UpdateResepStatus(int id, string status)
         {
+            if (!IsAdminLoggedIn())
+            {
+                return RedirectToAction("Login", "Account");
+            }
+
             var validStatuses = new[] { "draft", "published" };
             if (!validStatuses.Contains(status.ToLower()))
             {

@@ -81,7 +81,6 @@ namespace ngoseng.Controllers
             var recentRecipes = db.reseps
                 .Where(r => r.status == "published")
                 .OrderByDescending(r => r.tanggal_dibuat)
-                .Take(8) // Ambil 8 data terakhir
                 .ToList();
 
             if (!string.IsNullOrEmpty(searchTerm))
@@ -90,7 +89,7 @@ namespace ngoseng.Controllers
                 recentRecipes = recentRecipes.Where(r => r.judul.ToLower().Contains(searchTerm)).ToList();
             }
 
-            return View(recentRecipes); // Kirim data resep ke view
+            return View(recentRecipes.Take(8).ToList()); // Ambil 8 data terakhir, kirim ke view
         }
     }
 }
