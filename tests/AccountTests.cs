@@ -1,5 +1,3 @@
-using Xunit;
-
 [Collection("site")]
 public class AccountTests
 {

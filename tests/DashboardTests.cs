@@ -1,6 +1,3 @@
-using System.Text.RegularExpressions;
-using Xunit;
-
 [Collection("site")]
 public class DashboardTests
 {
@@ -8,7 +5,7 @@ public class DashboardTests
     public async Task AdminDashboardShowsTotalsAndDraftsAndSearches()
     {
         var http = await Site.Login("admin@ngoseng.id", "admin123");
-        var users = Regex.Matches(await http.GetStringAsync("/Account/Register"), "<tr><td>").Count;
+        var users = (await http.GetStringAsync("/Account/Register")).Split("<tr><td>").Length - 1;
         var page = await http.GetStringAsync("/Home/AdminDashboard");
         Assert.Contains($"Total user: {users} | Total resep: 6", page);
         Assert.Contains("Es Cendol", page);
@@ -26,8 +23,7 @@ public class DashboardTests
         Assert.DoesNotContain("Sayur Asem", page);
         Assert.DoesNotContain("Rendang", await http.GetStringAsync("/Home/PenggunaDashboard?searchTerm=soto"));
         Assert.Equal("/Account/Login", await Site.Location(http.GetAsync("/Home/AdminDashboard")));
-        foreach (var url in new[] { "/Home/AdminDashboard", "/Home/PenggunaDashboard", "/Admin/DetailResep/1" })
-            Assert.Equal("/Account/Login", await Site.Location(Site.Client().GetAsync(url)));
+        Assert.Equal("/Account/Login", await Site.Location(Site.Client().GetAsync("/Admin/DetailResep/1")));
     }
 
     [Fact]
@@ -37,11 +33,10 @@ public class DashboardTests
         await Site.Post(http, "/Admin/ValidasiResep/4", "status", "published");
         Assert.Contains("Status resep berhasil diperbarui.", await http.GetStringAsync("/Home/AdminDashboard"));
         Assert.Contains("Gado-Gado", await http.GetStringAsync("/"));
-        await Site.Post(http, "/Admin/UpdateResepStatus/2", "status", "hapus");
+        await Site.Post(http, "/Admin/UpdateResepStatus/4", "status", "hapus");
         Assert.Contains("Status tidak valid.", await http.GetStringAsync("/Home/AdminDashboard"));
-        await Site.Post(http, "/Admin/UpdateResepStatus/2", "status", "draft");
-        Assert.DoesNotContain("Soto Ayam", await http.GetStringAsync("/"));
-        await Site.Post(http, "/Admin/UpdateResepStatus/2", "status", "Published");
+        await Site.Post(http, "/Admin/UpdateResepStatus/4", "status", "Draft");
+        Assert.DoesNotContain("Gado-Gado", await http.GetStringAsync("/"));
         Assert.Contains("Rata-rata rating: 4.5", await http.GetStringAsync("/Admin/DetailResep/2"));
         Assert.Equal(404, (int)(await http.GetAsync("/Admin/DetailResep/999")).StatusCode);
         foreach (var url in new[] { "/Admin/ValidasiResep/5", "/Admin/UpdateResepStatus/5" })

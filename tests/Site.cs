@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Net;
-using Xunit;
 
 // Menjalankan situs lewat start.sh dengan database baru dari skrip, sekali untuk semua tes
 public class Site : IDisposable
@@ -26,7 +25,6 @@ public class Site : IDisposable
         BaseAddress = new Uri("http://127.0.0.1:8080")
     };
 
-    // Mengirim formulir: pasangan nama, nilai
     public static Task<HttpResponseMessage> Post(HttpClient http, string url, params string[] fields) =>
         http.PostAsync(url, new FormUrlEncodedContent(fields.Chunk(2).ToDictionary(f => f[0], f => f[1])));
 

@@ -1,4 +1,3 @@
--- Skema database cooking untuk SQLite (pengganti SQL Server), dengan data awal
 CREATE TABLE pengguna (
     id_pengguna INTEGER PRIMARY KEY AUTOINCREMENT,
     nama TEXT NOT NULL,

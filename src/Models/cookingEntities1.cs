@@ -11,7 +11,6 @@ namespace ngoseng.Models
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            // Nama tabel sama dengan nama entitas
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
         }
 
