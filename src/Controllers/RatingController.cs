@@ -3,7 +3,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Web.Mvc;
 using ngoseng.Models;
-using System.Data.SqlClient;
 
 namespace ngoseng.Controllers
 {
