@@ -42,7 +42,7 @@ namespace ngoseng.Controllers
             }
 
             // Gunakan ViewBag.Username untuk username di dashboard
-            ViewBag.Username = Session["email"]; // Menggunakan email sebagai username
+            ViewBag.Username = Session["Email"]; // Menggunakan email sebagai username
             ViewBag.TotalUser = db.penggunas.Count(); // Mengambil total user
             ViewBag.TotalResep = db.reseps.Count(); // Mengambil total resep
 
@@ -69,7 +69,7 @@ namespace ngoseng.Controllers
                 return RedirectToAction("Login", "Account"); // Jika bukan pengguna, redirect ke halaman login
             }
 
-            ViewBag.Username = Session["email"];
+            ViewBag.Username = Session["Email"];
 
             // Mengambil ID pengguna yang login
             int userId = (int)Session["UserId"];
